@@ -20,10 +20,12 @@ public class ADCAdManager : MonoBehaviour  {
 
 	static void Init(){
 		if(_instance==null){
-			// Any found instance is overwritten on the next line, so a new object is always
-			// created.
+			// A manager already in the scene is kept; a new object is created only when none is
+			// found.
 			_instance = FindObjectOfType(typeof(ADCAdManager)) as ADCAdManager;
-			_instance = new GameObject("ADCAdManager").AddComponent<ADCAdManager>();
+			if(_instance==null){
+				_instance = new GameObject("ADCAdManager").AddComponent<ADCAdManager>();
+			}
 			_instance.transform.parent = null;
 			DontDestroyOnLoad(_instance.gameObject);
 		}
