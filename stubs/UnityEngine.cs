@@ -201,7 +201,6 @@ namespace UnityEngine {
 		public static void SetFloat(string key, float value) { prefs[key] = value; }
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { prefs[key] = value; }
-		public static void DeleteAll() { prefs.Clear(); }
 		static T Get<T>(string key, T defaultValue) { object v; return prefs.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -13,13 +14,25 @@ public abstract class HostTest {
 		foreach (Transform t in UnityEngine.Object.FindObjectsOfType(typeof(Transform))) UnityEngine.Object.Destroy(t.gameObject);
 		Assembly game = typeof(SmartWaterBrain).Assembly;
 		foreach (Type type in game.GetTypes().Concat(typeof(AdColony).Assembly.GetTypes()))
-			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral && !type.ContainsGenericParameters && (type.Assembly == game || typeof(Delegate).IsAssignableFrom(f.FieldType)))
-					f.SetValue(null, null);
-		PlayerPrefs.DeleteAll();
+			foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) {
+				if (f.IsLiteral || type.ContainsGenericParameters) continue;
+				object value = f.GetValue(null);
+				if (value is IDictionary) ((IDictionary)value).Clear();
+				else if (!f.IsInitOnly && (type.Assembly == game || value is Delegate)) f.SetValue(null, null);
+			}
 		AudioListener.volume = 1f;
 		Application.isPlaying = false;
 		Application.platform = RuntimePlatform.LinuxEditor;
+	}
+
+	// Built inactive so that its name is set before it wakes, as a loaded scene does.
+	protected static MyUIDialog Dialog(string dialogName) {
+		GameObject go = new GameObject(dialogName);
+		go.SetActive(false);
+		MyUIDialog dialog = go.AddComponent<MyUIDialog>();
+		dialog.dialogName = dialogName;
+		go.SetActive(true);
+		return dialog;
 	}
 
 	protected static string Output(Action action) {
