@@ -148,6 +148,7 @@ namespace UnityEngine {
 		internal static void PlayFrame() {
 			foreach (MonoBehaviour b in Running()) if (!b.started) { b.started = true; b.Call("Start"); }
 			foreach (MonoBehaviour b in Running()) if (b.started) b.Call("Update");
+			routines.RemoveAll(r => !r.owner);
 			foreach (Routine r in routines.ToList()) {
 				if (routines.Contains(r) && r.owner && r.owner.gameObject.activeSelf && Time.time >= r.resumeAt) {
 					routines.Remove(r);
