@@ -51,7 +51,6 @@ namespace Soomla.Store {
 
 	public static class SoomlaStore {
 		static IStoreAssets storeAssets;
-		public static bool Initialized { get { return storeAssets != null; } }
 
 		public static void Initialize(IStoreAssets assets) {
 			storeAssets = assets;
