@@ -59,7 +59,7 @@ class Program {
 		// Edit mode: the editor tools, their toggles set in the inspector, as the scene view draws gizmos.
 		MergeTextures merge = new GameObject("MergeTextures").AddComponent<MergeTextures>();
 		merge.mainMF = MeshObject("MainMesh", new Vector3(0f, 0f, 5f), false);
-		merge.mfToAdd = MeshObject("MeshToAdd", new Vector3(3f, 1f, 5f), false);
+		merge.mfToAdd = MeshObject("MeshToAdd", new Vector3(1.5f, 1.5f, 5f), false);
 		merge.apply = merge.draw = merge.next = true;
 		merge.SendMessage("OnDrawGizmos");
 		SelectObjectsInZone zone = new GameObject("Zone").AddComponent<SelectObjectsInZone>();

@@ -78,10 +78,12 @@ public class ScreenTests : HostTest {
 	public void MergeTexturesDrawsTheMeshRectAndStepsAVertex() {
 		MergeTextures merge = new GameObject("MergeTextures").AddComponent<MergeTextures>();
 		merge.mainMF = MeshAt("Main", Vector3.zero, false);
-		merge.mfToAdd = MeshAt("ToAdd", new Vector3(3f, 1f, 5f), false);
+		merge.mfToAdd = MeshAt("ToAdd", new Vector3(1.5f, 2.5f, 5f), false);
 		merge.apply = merge.draw = merge.next = true;
 		string drawn = Output(() => merge.SendMessage("OnDrawGizmos"));
-		Assert.Contains("Gizmos.DrawWireCube (3.0, 1.0, 5.0) size (2.0, 4.0, 1.0) RGBA(1.000, 0.000, 0.000, 1.000)", drawn);
+		Assert.Contains("Gizmos.DrawWireCube (1.5, 2.5, 5.0) size (2.0, 4.0, 1.0) RGBA(1.000, 0.000, 0.000, 1.000)", drawn);
+		Assert.Contains("Gizmos.DrawSphere (1.0, 2.0, 0.0) radius 0.1 RGBA(0.000, 1.000, 0.000, 1.000)", drawn);
+		Assert.Equal(1, Count(drawn, "Gizmos.DrawSphere"));
 		Assert.Equal(1, merge.vertIndex);
 		Assert.False(merge.apply || merge.next);
 		merge.vertIndex = 4;

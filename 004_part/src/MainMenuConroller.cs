@@ -9,6 +9,5 @@ public class MainMenuConroller : MonoBehaviour {
 	/// </summary>
 	public void CheckMigBuyed(){
 		migBuyed = PlayerPrefs.GetInt("migOpen", 0) == 1;
-		CustomConsole.Log("MIG " + (migBuyed ? "BOUGHT" : "LOCKED"));
 	}
 }

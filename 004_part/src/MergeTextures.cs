@@ -43,6 +43,7 @@ public class MergeTextures : MonoBehaviour {
 			Vector3 start = Vector3.zero;
 			// Bounds use the mesh transform's position only; rotation and scale are ignored.
 			meshRect.GetRectBorders(mfMesh.vertices, mfPos);
+			verticesInRect = meshRect.GetVerticesInRect(mainMesh.vertices, mainMeshPos);
 
 
 			int[] mainUVRectVetrices = GetUvRect(mainMesh);
