@@ -19,10 +19,10 @@ public class AdsTests : HostTest {
 	}
 
 	[Fact]
-	public void InterstitialShowsOnceThenIsNotLoaded() {
+	public void InterstitialIsRequestedAgainAfterItShows() {
 		ADSInitialization.Initialize();
 		Assert.Contains("AdMob interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID shown", Output(MyAdMob.ShowInterstitial));
-		Assert.Contains("Admob Interstitial not loaded", Output(MyAdMob.ShowInterstitial));
+		Assert.Contains("AdMob interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID shown", Output(MyAdMob.ShowInterstitial));
 	}
 
 	[Fact]
@@ -79,7 +79,7 @@ public class AdsTests : HostTest {
 		MyITapjoyEvent withListener = new MyITapjoyEvent { eventName = "offerwall" };
 		int failures = 0;
 		withListener.AddFailedEventListener(() => failures++);
-		Assert.DoesNotContain("Tapjoy content shown", Output(() => Assert.False(withListener.Show(true))));
+		Assert.DoesNotContain("Tapjoy content shown", Output(withListener.ShowOnLoad));
 		Assert.Equal(1, failures);
 		MyITapjoyEvent without = new MyITapjoyEvent { eventName = "level_complete" };
 		Assert.Contains("Tapjoy content shown: level_complete", Output(() => Assert.False(without.Show(true))));

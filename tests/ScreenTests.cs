@@ -71,7 +71,7 @@ public class ScreenTests : HostTest {
 		Screen.SetResolution(1200, 1280, true);
 		new GameObject("UI Root").AddComponent<ResolutionFix>().fixPos = fixPos;
 		Application.PlayFrame(0.1f);
-		Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), fixPos[0].localScale);
+		Assert.Equal(new Vector3(1f / 1.5f, 1f / 1.5f, 1f / 1.5f), fixPos[0].localScale);
 	}
 
 	[Fact]

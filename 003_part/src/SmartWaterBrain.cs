@@ -308,9 +308,8 @@ public class SmartWaterBrain : MonoBehaviour
         // The `as` cast gives null when the entry is a Texture but not a Texture2D, and that null
         // is then sent to _Caustics.
         causticsTexture = ((caustics[index]) as Texture2D);
-        // The divisor is Length - 1, so the last mainwater texture is never picked. With 8
-        // textures, index1 cycles through 0..6. A one-element array makes the divisor zero.
-        index1 = (int)(Time.time * framesPerSecond % (((System.Array)mainwater).Length - 1));
+        // Picks the mainwater frame the same way; with 8 textures, index1 cycles through 0..7.
+        index1 = (int)(Time.time * framesPerSecond % ((System.Array)mainwater).Length);
         maintexTexture = ((mainwater[index1]) as Texture2D);
         // A null slot for the current type triggers a full reload. Because the loaders stop short,
         // this reload repeats every frame for any type whose slot they never fill.

@@ -89,6 +89,7 @@ public class MyAdMob : MonoBehaviour {
 	public static void ShowInterstitial(){
 		if (instance.interstitial.IsLoaded()) {
 			instance.interstitial.Show();
+			instance.RequestInterstitial();
 		}else{
 			CustomConsole.Log ("Admob Interstitial not loaded");
 		}

@@ -34,7 +34,7 @@ using TapjoyUnity;
 		}
 	}
 
-	public void ShowOnLoad(){Show (false);}
+	public void ShowOnLoad(){Show (true);}
 	public void ForceShow(){placement.ShowContent();}
 
 

@@ -26,8 +26,8 @@ public class ResolutionFix : MonoBehaviour
         {
             for (int i = 0; i < fixPos.Length; i++)
             {
-                // Subtracts (factor-1) per axis, so a unit scale at factor 1.2 becomes 0.8.
-                fixPos[i].localScale -= Vector3.one * scaleFactor - Vector3.one;
+                // Divides by the factor, so a unit scale at factor 1.25 becomes 0.8.
+                fixPos[i].localScale /= scaleFactor;
             }
         }
     }

@@ -37,9 +37,11 @@ public class SelectObjectsInZone : MonoBehaviour {
 						if(!(pos.x >= left && pos.x <= right && pos.y <= top && pos.y >= bottom && pos.z <= back && pos.z >= forward)){
 							meshRenderers[i].gameObject.SetActive(false);
 						}else{
-							// Repeated selects add the same renderers again, and toggleSelection
-							// then flips duplicates twice.
-							selectedObjects.Add(meshRenderers[i]);
+							// A renderer already listed is not added again, so toggleSelection
+							// flips each one once.
+							if(!selectedObjects.Contains(meshRenderers[i])){
+								selectedObjects.Add(meshRenderers[i]);
+							}
 						}
 					}
 				}
