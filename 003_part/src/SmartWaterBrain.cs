@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -128,7 +127,7 @@ public class SmartWaterBrain : MonoBehaviour
     /// This caps watertype. LateUpdate clamps watertype to 0..maxnbrshaders-1, which is 0..14,
     /// before any array is indexed with it.
     /// </summary>
-    private int maxnbrshaders = (0xF);
+    private int maxnbrshaders = 15;
     /// <summary>
     /// Each entry is loaded only when materialindependant is false. The loop stops at Length - 1,
     /// so slots 0..14 are filled and the rest of storedmaterialunder stays null.
@@ -160,8 +159,7 @@ public class SmartWaterBrain : MonoBehaviour
         // Other platforms keep the serialized watertype.
         if (autosetup)
         {
-            RuntimePlatform platform = Application.platform;
-            if (platform == RuntimePlatform.Android)
+            if (Application.platform == RuntimePlatform.Android)
             {
                 watertype = 0;
             }
@@ -176,31 +174,29 @@ public class SmartWaterBrain : MonoBehaviour
     /// </summary>
     public virtual void InitShaders()
     {
-        storedmaterialwater = new Material[(((System.Array)pathmaterial).Length) + 1];
-        storedmaterialunder = new Material[(((System.Array)pathmaterial).Length) + 1];
+        storedmaterialwater = new Material[pathmaterial.Length + 1];
+        storedmaterialunder = new Material[pathmaterial.Length + 1];
         // Resources.Load returns null for a missing asset, and that null is stored as is.
         // PrivateInit then hands it on as currentmesh.
-        storedmeshes = new Mesh[(((System.Array)pathmeshes).Length) + 1];
-        int i = default(int);
-        for (i = 0; i < ((System.Array)pathmaterial).Length - 1; i++)
+        storedmeshes = new Mesh[pathmeshes.Length + 1];
+        int i;
+        for (i = 0; i < pathmaterial.Length - 1; i++)
         {
-            storedmaterialwater[i] = (Material)(Resources.Load(pathmaterial[i], typeof(Material)));
+            storedmaterialwater[i] = (Material)Resources.Load(pathmaterial[i], typeof(Material));
         }
-        i = 0;
-        for (i = 0; i < (((System.Array)pathmeshes).Length) - 1; i++)
+        for (i = 0; i < pathmeshes.Length - 1; i++)
         {
-            storedmeshes[i] = (Mesh)(Resources.Load(pathmeshes[i], typeof(Mesh)));
-            Debug.Log((RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("storedmeshes : ", i), "-exist:"), pathmeshes[i]), " - responseload="), storedmeshes[i])));
+            storedmeshes[i] = (Mesh)Resources.Load(pathmeshes[i], typeof(Mesh));
+            Debug.Log("storedmeshes : " + i + "-exist:" + pathmeshes[i] + " - responseload=" + storedmeshes[i]);
         }
         // When materialindependant is true, the under materials are not loaded at all. The
         // underwater branch of PrivateInit then depends on currentundermaterial having been set on
         // the component.
         if (!materialindependant)
         {
-            i = 0;
-            for (i = 0; i < (((System.Array)pathsu).Length) - 1; i++)
+            for (i = 0; i < pathsu.Length - 1; i++)
             {
-                storedmaterialunder[i] = (Material)(Resources.Load(pathsu[i], typeof(Material)));
+                storedmaterialunder[i] = (Material)Resources.Load(pathsu[i], typeof(Material));
             }
             PrivateInit();
         }
@@ -217,23 +213,22 @@ public class SmartWaterBrain : MonoBehaviour
     /// </summary>
     public virtual void PrivateInit()
     {
-        bool y = true;
-        if (statusunderwater == y)
+        if (statusunderwater)
         {
             if (materialindependant)
             {
                 currentmaterial = currentundermaterial;
-                currentshader = ((currentmaterial.shader) as Shader);
+                currentshader = currentmaterial.shader;
             }
             else
             {
                 // This needs watertype to be within the loaded under slots. An unloaded slot gives
                 // a null material, and reading .shader on it throws.
                 currentmaterial = storedmaterialunder[watertype];
-                currentshader = ((currentmaterial.shader) as Shader);
+                currentshader = currentmaterial.shader;
                 // The float complex is truncated to pick the mesh, for example 3.7 becomes 3,
                 // which is the 48x48 plane. Only indexes 0..7 hold loaded meshes.
-                currentmesh = (storedmeshes[(int)complex] as Mesh);
+                currentmesh = storedmeshes[(int)complex];
             }
         }
         else
@@ -248,14 +243,14 @@ public class SmartWaterBrain : MonoBehaviour
                     excurrentmaterial = storedmaterialwater[watertype];
                 }
                 currentmaterial = excurrentmaterial;
-                currentshader = ((currentmaterial.shader) as Shader);
+                currentshader = currentmaterial.shader;
             }
             else
             {
-                currentmaterial = ((storedmaterialwater[watertype]) as Material);
-                currentundermaterial = ((storedmaterialunder[watertype]) as Material);
-                currentshader = ((storedmaterialwater[watertype].shader) as Shader);
-                currentmesh = (storedmeshes[(int)complex] as Mesh);
+                currentmaterial = storedmaterialwater[watertype];
+                currentundermaterial = storedmaterialunder[watertype];
+                currentshader = storedmaterialwater[watertype].shader;
+                currentmesh = storedmeshes[(int)complex];
             }
         }
     }
@@ -267,12 +262,11 @@ public class SmartWaterBrain : MonoBehaviour
     /// </summary>
     public virtual void LateUpdate()
     {
-        bool y = true;
         // The clamp must come before the storedmaterialwater[watertype] lookup below. A value of
         // 20 becomes 14, and -3 becomes 0.
-        if (watertype >= (int)maxnbrshaders - 1)
+        if (watertype >= maxnbrshaders - 1)
         {
-            watertype = (int)maxnbrshaders - 1;
+            watertype = maxnbrshaders - 1;
         }
         if (watertype < 0)
         {
@@ -293,7 +287,7 @@ public class SmartWaterBrain : MonoBehaviour
             calledfirsttime = 1;
             if (!materialindependant)
             {
-                currentmesh = (storedmeshes[(int)complex] as Mesh);
+                currentmesh = storedmeshes[(int)complex];
             }
         }
         // Scroll offsets grow by a fixed step per frame, not per second, so the speed follows the
@@ -304,13 +298,13 @@ public class SmartWaterBrain : MonoBehaviour
         // Picks the caustics frame from elapsed time. With Time.time = 2.35, framesPerSecond = 10
         // and 16 textures, 23.5 % 16 = 7.5, which truncates to frame 7. An empty caustics array
         // has no valid index.
-        index = (int)(Time.time * framesPerSecond % ((System.Array)caustics).Length);
+        index = (int)(Time.time * framesPerSecond % caustics.Length);
         // The `as` cast gives null when the entry is a Texture but not a Texture2D, and that null
         // is then sent to _Caustics.
-        causticsTexture = ((caustics[index]) as Texture2D);
+        causticsTexture = caustics[index] as Texture2D;
         // Picks the mainwater frame the same way; with 8 textures, index1 cycles through 0..7.
-        index1 = (int)(Time.time * framesPerSecond % ((System.Array)mainwater).Length);
-        maintexTexture = ((mainwater[index1]) as Texture2D);
+        index1 = (int)(Time.time * framesPerSecond % mainwater.Length);
+        maintexTexture = mainwater[index1] as Texture2D;
         // A null slot for the current type triggers a full reload. Because the loaders stop short,
         // this reload repeats every frame for any type whose slot they never fill.
         if (storedmaterialwater[watertype] == null)
@@ -369,10 +363,10 @@ public class SmartWaterBrain : MonoBehaviour
             // Time.time = 100 and framesPerSecond = 10 the angle is 0.5, so _BendA is cos(0.5) -
             // 0.5 ≈ 0.378 plus movexi. Raising framesPerSecond also speeds this motion, not only
             // the frame flipbook.
-            currentmaterial.SetFloat("_BendA", Mathf.Cos((Time.time * framesPerSecond / 1000 * 0.5f)) - 0.5f + movexi);
+            currentmaterial.SetFloat("_BendA", Mathf.Cos(Time.time * framesPerSecond / 1000 * 0.5f) - 0.5f + movexi);
             // This is the sine pair of _BendA, offset by +0.5 instead of -0.5. At the same angle
             // of 0.5 it gives sin(0.5) + 0.5 ≈ 0.979 plus moveyi.
-            currentmaterial.SetFloat("_BendB", Mathf.Sin((Time.time * framesPerSecond / 1000 * 0.5f)) + 0.5f + moveyi);
+            currentmaterial.SetFloat("_BendB", Mathf.Sin(Time.time * framesPerSecond / 1000 * 0.5f) + 0.5f + moveyi);
             currentmaterial.SetTexture("_Foam", foamTexture);
             currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
             currentmaterial.SetFloat("_DepthFactor", depthfactor);
@@ -397,7 +391,7 @@ public class SmartWaterBrain : MonoBehaviour
         }
         // Underwater, these three values overwrite the shared block regardless of type. _SunSpread
         // gets the raw value here, not the inverted one.
-        if (statusunderwater == y)
+        if (statusunderwater)
         {
             currentmaterial.SetFloat("_FoamStrenght", foamstrenght);
             currentmaterial.SetFloat("_SunSpread", sunspread);
