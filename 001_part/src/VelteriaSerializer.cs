@@ -2,33 +2,28 @@ public sealed class VelteriaSerializer : ProtoBuf.Meta.TypeModel {
     static void Write(VelteriaSaves.VelteriaSaves value, ProtoBuf.ProtoWriter writer) {
         // Only the exact type is written; a subclass throws, since its extra members would have no
         // field numbers here.
-        if (((object) (value.GetType())) != (typeof(VelteriaSaves.VelteriaSaves))) {
+        if (value.GetType() != typeof(VelteriaSaves.VelteriaSaves)) {
             ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(VelteriaSaves.VelteriaSaves), value.GetType());
         }
         // A null list writes nothing, so reading it back gives an empty list only if the
         // constructor creates one; an empty list also writes nothing.
         System.Collections.Generic.List<VelteriaSaves.PlayerSaveData> saves = value.saves;
         if (saves != null) {
-            System.Collections.Generic.List<VelteriaSaves.PlayerSaveData> sequence = saves;
-            System.Collections.Generic.List<VelteriaSaves.PlayerSaveData>.Enumerator enumerator;
-            using (enumerator = sequence.GetEnumerator()) {
-                while (enumerator.MoveNext()) {
-                    VelteriaSaves.PlayerSaveData item = enumerator.Current;
-                    // Each entry is its own length-delimited field 1 rather than one packed block,
-                    // so the reader sees repeated headers with the same number.
-                    ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
-                    // The token must be passed to EndSubItem after the nested write so the entry's
-                    // length prefix can be completed.
-                    ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(item, writer);
-                    Write(item, writer);
-                    ProtoBuf.ProtoWriter.EndSubItem(token, writer);
-                }
+            foreach (VelteriaSaves.PlayerSaveData item in saves) {
+                // Each entry is its own length-delimited field 1 rather than one packed block,
+                // so the reader sees repeated headers with the same number.
+                ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.String, writer);
+                // The token must be passed to EndSubItem after the nested write so the entry's
+                // length prefix can be completed.
+                ProtoBuf.SubItemToken token = ProtoBuf.ProtoWriter.StartSubItem(item, writer);
+                Write(item, writer);
+                ProtoBuf.ProtoWriter.EndSubItem(token, writer);
             }
         }
     }
     static VelteriaSaves.VelteriaSaves Read(VelteriaSaves.VelteriaSaves value, ProtoBuf.ProtoReader reader) {
         int num;
-        while (((int) (num = reader.ReadFieldHeader())) > 0) {
+        while ((num = reader.ReadFieldHeader()) > 0) {
             switch (num) {
                 case 1:
                     // The object is created lazily on the first field seen; NoteObject registers
@@ -47,13 +42,12 @@ public sealed class VelteriaSerializer : ProtoBuf.Meta.TypeModel {
                     }
                     int fieldNumber = reader.FieldNumber;
                     do {
-                        System.Collections.Generic.List<VelteriaSaves.PlayerSaveData> target = saves;
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         // Each entry always starts from null, so a new PlayerSaveData is built per
                         // element.
-                        VelteriaSaves.PlayerSaveData new_item = Read(((VelteriaSaves.PlayerSaveData) (null)), reader);
+                        VelteriaSaves.PlayerSaveData new_item = Read((VelteriaSaves.PlayerSaveData) null, reader);
                         ProtoBuf.ProtoReader.EndSubItem(token, reader);
-                        target.Add(new_item);
+                        saves.Add(new_item);
                     } while (reader.TryReadFieldHeader(fieldNumber));
                     // Assigns back only when a new list was created, leaving an existing list's
                     // identity untouched.
@@ -81,7 +75,7 @@ public sealed class VelteriaSerializer : ProtoBuf.Meta.TypeModel {
         return value;
     }
     static void Write(VelteriaSaves.PlayerSaveData value, ProtoBuf.ProtoWriter writer) {
-        if (((object) (value.GetType())) != (typeof(VelteriaSaves.PlayerSaveData))) {
+        if (value.GetType() != typeof(VelteriaSaves.PlayerSaveData)) {
             ProtoBuf.Meta.TypeModel.ThrowUnexpectedSubtype(typeof(VelteriaSaves.PlayerSaveData), value.GetType());
         }
         string name = value.name;
@@ -99,7 +93,7 @@ public sealed class VelteriaSerializer : ProtoBuf.Meta.TypeModel {
     }
     static VelteriaSaves.PlayerSaveData Read(VelteriaSaves.PlayerSaveData value, ProtoBuf.ProtoReader reader) {
         int num;
-        while (((int) (num = reader.ReadFieldHeader())) > 0) {
+        while ((num = reader.ReadFieldHeader()) > 0) {
             switch (num) {
                 case 1:
                     if (object.ReferenceEquals(value, null)) {
@@ -148,19 +142,19 @@ public sealed class VelteriaSerializer : ProtoBuf.Meta.TypeModel {
     protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter writer) {
         switch (key) {
             case 0:
-                Write(((VelteriaSaves.VelteriaSaves) (value)), writer);
+                Write((VelteriaSaves.VelteriaSaves) value, writer);
                 break;
             case 1:
-                Write(((VelteriaSaves.PlayerSaveData) (value)), writer);
+                Write((VelteriaSaves.PlayerSaveData) value, writer);
                 break;
         }
     }
     protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader reader) {
         switch (key) {
             case 0:
-                return Read(((VelteriaSaves.VelteriaSaves) (value)), reader);
+                return Read((VelteriaSaves.VelteriaSaves) value, reader);
             case 1:
-                return Read(((VelteriaSaves.PlayerSaveData) (value)), reader);
+                return Read((VelteriaSaves.PlayerSaveData) value, reader);
             // Unknown keys yield null rather than throwing.
             default:
                 return null;

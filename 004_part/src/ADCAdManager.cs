@@ -47,8 +47,8 @@ public class ADCAdManager : MonoBehaviour  {
 			CustomConsole.Log("Video finihed");
 		};
 		
-		AdColony.OnAdAvailabilityChange += delegate(bool avalibale, string id) {
-			CustomConsole.Log(avalibale+" "+id);
+		AdColony.OnAdAvailabilityChange += delegate(bool available, string id) {
+			CustomConsole.Log(available+" "+id);
 		};
 		// Mutes during video only when the player has not muted; the finish handler restores
 		// volume 1 under the same condition.

@@ -40,15 +40,14 @@ public class MergeTextures : MonoBehaviour {
 			Vector3 mfPos = mfToAdd.transform.position;
 
 			meshRect = new MeshRect();
-			Vector3 start = Vector3.zero;
 			// Bounds use the mesh transform's position only; rotation and scale are ignored.
 			meshRect.GetRectBorders(mfMesh.vertices, mfPos);
 			verticesInRect = meshRect.GetVerticesInRect(mainMesh.vertices, mainMeshPos);
 
 
-			int[] mainUVRectVetrices = GetUvRect(mainMesh);
+			int[] mainUVRectVertices = GetUvRect(mainMesh);
 			VertRect mainVertRect = new VertRect();
-			mainVertRect.GetRectBorders(mainUVRectVetrices, mainMesh);
+			mainVertRect.GetRectBorders(mainUVRectVertices, mainMesh);
 		}
 		if(draw){
 			Gizmos.color = Color.red;
@@ -90,7 +89,7 @@ public class MergeTextures : MonoBehaviour {
 		int leftTop;
 		int leftBot;
 		int rightTop;
-		int rigtBot;
+		int rightBot;
 
 		public VertRect(){}
 
@@ -103,10 +102,10 @@ public class MergeTextures : MonoBehaviour {
 				verticesToCheck[i] = mesh.vertices[verticesIndexes[i]];
 				start = verticesToCheck[i];
 				if(i==0){
-					leftTop = leftBot = rightTop = rigtBot = i;
+					leftTop = leftBot = rightTop = rightBot = i;
 				}else{
 					// A corner moves only when a vertex beats it on both axes at once, so e.g.
-					// (0,5) does not replace (1,4) as left-top... wait it does: x 0<1 and y 5>4.
+					// (0,5) replaces (1,4) as left-top, but (0,3) does not.
 					if(start.x < verticesToCheck[leftTop].x && start.y > verticesToCheck[leftTop].y){
 						leftTop = i;
 					}
@@ -116,8 +115,8 @@ public class MergeTextures : MonoBehaviour {
 					if(start.x < verticesToCheck[leftBot].x && start.y < verticesToCheck[leftBot].y){
 						leftBot = i;
 					}
-					if(start.x > verticesToCheck[rigtBot].x && start.y < verticesToCheck[rigtBot].y){
-						rigtBot = i;
+					if(start.x > verticesToCheck[rightBot].x && start.y < verticesToCheck[rightBot].y){
+						rightBot = i;
 					}
 				}
 			}
